@@ -48,7 +48,7 @@ namespace EvdeRex
             int Ret_Chech = 0;
             Ret_Chech += EE_CheckESTOCK();    // 檢查 正式版路徑 是否存在
             Ret_Chech += EE_CheckESTOCKTEST();    // 檢查 測試版路徑 是否存在
-            Ret_Chech += EE_CheckInI(NewESTOCKTEST_Path + @"\SystemData\Peldalix.ini"); // 確認來源檔案 測試版的TPEX.INI是否存在
+            Ret_Chech += EE_CheckInI(NewESTOCKTEST_Path + @"\SystemData\PELDALIX.ini"); // 確認來源檔案 測試版的TPEX.INI是否存在
 
             if (Ret_Chech != 0)
             {
@@ -170,7 +170,7 @@ namespace EvdeRex
             try
             {
                 FileInfo fi = new FileInfo(FormDirectory + @"\" + Filter);
-                fi.CopyTo(ToDirectory + @"\" + fi.Name, true); // 第2個參數true表示覆蓋已有檔案
+                fi.CopyTo(ToDirectory + @"\" + Filter, true); // 第2個參數true表示覆蓋已有檔案
             }
             catch
             {
