@@ -62,7 +62,10 @@ namespace EvdeRex
             {
                 // 移動 Ini
                 EE_WriteLog("開始移動 " + NewESTOCKTEST_Path + " PELDALIX.ini 至 " + NewESTOCK_Path);
-                EE_MoveFile("PELDALIX.ini", NewESTOCKTEST_Path + @"\SystemData", NewESTOCK_Path + @"\SystemData");
+                if (EE_MoveFile("PELDALIX.ini", NewESTOCKTEST_Path + @"\SystemData", NewESTOCK_Path + @"\SystemData") == false)
+                {
+                    throw new IOException("PELDALIX.ini 複製失敗");
+                }
                 EE_CheckTestIni(NewESTOCK_Path + @"\SystemData\PELDALIX.ini"); // 確認 正式版的TPEX.INI內的文字是否有包含測試版的路徑
 
                 EE_WriteLog("PELDALIX.ini 移動完成");
@@ -197,7 +200,7 @@ namespace EvdeRex
 
                     Regex regex = new Regex("\r\n");
                     string[] inidatas = regex.Split(Ini);
-                    File.WriteAllLines(path, inidatas);
+                    File.WriteAllBytes(path, Encoding.Default.GetBytes(string.Join(Environment.NewLine, inidatas) + Environment.NewLine)); // 以讀取時的 Encoding.Default 寫回，不加 BOM
                 }
             }
             catch

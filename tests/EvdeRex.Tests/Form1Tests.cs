@@ -82,14 +82,22 @@ namespace EvdeRex.Tests
             Assert.Equal(before, Directory.GetFileSystemEntries(WorkDirectory, "*", SearchOption.AllDirectories));
         }
 
-        [Fact]
-        public void OK_SaysMoveFailed_WhenTestInstallHasNoUsers()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void OK_SaysMoveFailed_WhenTestInstallHasNoUsersOrTheIniIsInUse(bool iniInUse)
         {
             EE_LayOut("C");
-            Directory.Delete(@"C:\PELDALIX\ESTOCKTEST\Users", true);
-            string[] lines = EE_ClickOK();
+            if (iniInUse == false)
+            {
+                Directory.Delete(@"C:\PELDALIX\ESTOCKTEST\Users", true);
+            }
+            using (FileStream inUse = iniInUse ? new FileStream(@"C:\PELDALIX\ESTOCK\SystemData\PELDALIX.ini", FileMode.Create, FileAccess.Write, FileShare.None) : null)
+            {
+                string[] lines = EE_ClickOK();
 
-            Assert.Contains(lines, l => l.Contains("檔案移動失敗"));
+                Assert.Contains(lines, l => l.Contains("檔案移動失敗"));
+            }
         }
 
         /// <summary>
