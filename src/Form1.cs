@@ -164,16 +164,16 @@ namespace EvdeRex
         /// <summary>
         /// 檔案移動 因為有可能檔案在使用中，故採取複製方式
         /// </summary>
-        /// <param name="Filter">檔案名稱</param>
-        /// <param name="FormDirectory">來源路徑</param>
+        /// <param name="FileName">檔案名稱</param>
+        /// <param name="FromDirectory">來源路徑</param>
         /// <param name="ToDirectory">目的路徑</param>
-        public bool EE_MoveFile(string Filter, string FormDirectory, string ToDirectory)
+        public bool EE_MoveFile(string FileName, string FromDirectory, string ToDirectory)
         {
             bool Ret = true;
             try
             {
-                FileInfo fi = new FileInfo(FormDirectory + @"\" + Filter);
-                fi.CopyTo(ToDirectory + @"\" + Filter, true); // 第2個參數true表示覆蓋已有檔案
+                FileInfo fi = new FileInfo(FromDirectory + @"\" + FileName);
+                fi.CopyTo(ToDirectory + @"\" + FileName, true); // 第2個參數true表示覆蓋已有檔案
             }
             catch
             {
