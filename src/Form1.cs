@@ -45,12 +45,12 @@ namespace EvdeRex
         /// </summary>
         private void EE_Move()
         {
-            int Ret_Chech = 0;
-            Ret_Chech += EE_CheckESTOCK();    // 檢查 正式版路徑 是否存在
-            Ret_Chech += EE_CheckESTOCKTEST();    // 檢查 測試版路徑 是否存在
-            Ret_Chech += EE_CheckInI(NewESTOCKTEST_Path + @"\SystemData\PELDALIX.ini"); // 確認來源檔案 測試版的TPEX.INI是否存在
+            int Ret_Check = 0;
+            Ret_Check += EE_CheckESTOCK();    // 檢查 正式版路徑 是否存在
+            Ret_Check += EE_CheckESTOCKTEST();    // 檢查 測試版路徑 是否存在
+            Ret_Check += EE_CheckIni(NewESTOCKTEST_Path + @"\SystemData\PELDALIX.ini"); // 確認來源檔案 測試版的TPEX.INI是否存在
 
-            if (Ret_Chech != 0)
+            if (Ret_Check != 0)
             {
                 EE_WriteLog("請確認程式或檔案是否存在");
                 EE_WriteLog("=".PadLeft(100, '='));
@@ -72,7 +72,7 @@ namespace EvdeRex
 
                 // 移動 Users
                 EE_WriteLog("開始移動 " + NewESTOCKTEST_Path + " 使用者資料夾 至 " + NewESTOCK_Path);
-                EE_CopyDictory(NewESTOCKTEST_Path + @"\Users", NewESTOCK_Path + @"\Users");
+                EE_CopyDirectory(NewESTOCKTEST_Path + @"\Users", NewESTOCK_Path + @"\Users");
                 EE_WriteLog("使用者資料夾 移動完成");
 
                 EE_WriteLog("=".PadLeft(100, '='));
@@ -148,7 +148,7 @@ namespace EvdeRex
         /// 確認來源檔案 測試版的TPEX.INI是否存在
         /// </summary>
         /// <param name="path"></param>
-        public int EE_CheckInI(string path)
+        public int EE_CheckIni(string path)
         {
             int Ret = 0;
 
@@ -324,24 +324,24 @@ namespace EvdeRex
         /// 複製資料夾
         /// </summary>
         /// <param name="srcDirectory"></param>
-        /// <param name="dstDictory"></param>
-        public void EE_CopyDictory(string srcDirectory, string dstDictory)
+        /// <param name="dstDirectory"></param>
+        public void EE_CopyDirectory(string srcDirectory, string dstDirectory)
         {
-            if (!Directory.Exists(dstDictory))
+            if (!Directory.Exists(dstDirectory))
             {
-                Directory.CreateDirectory(dstDictory);
+                Directory.CreateDirectory(dstDirectory);
             }
 
             DirectoryInfo di_Source = new DirectoryInfo(srcDirectory);
 
             foreach (FileInfo fi in di_Source.GetFiles())
             {
-                File.Copy(fi.FullName, dstDictory + Path.DirectorySeparatorChar + fi.Name, true);
+                File.Copy(fi.FullName, dstDirectory + Path.DirectorySeparatorChar + fi.Name, true);
             }
 
             foreach (DirectoryInfo diSourceSubDir in di_Source.GetDirectories())
             {
-                EE_CopyDictory(diSourceSubDir.FullName, dstDictory + Path.DirectorySeparatorChar + diSourceSubDir.Name);
+                EE_CopyDirectory(diSourceSubDir.FullName, dstDirectory + Path.DirectorySeparatorChar + diSourceSubDir.Name);
             }
         }
 
